@@ -129,6 +129,7 @@ public class ScoreManger : MonoBehaviour {
 				else if (MainManger.Lifes == 0)
 				{
 					RewordedTmraAnim.SetTrigger("E");
+					MainManger.LoseAnim = false;
 
 				}
 

@@ -59,6 +59,7 @@ public class pauseManger : MonoBehaviour
         MainManger.TotalScore = 0;
         MainManger.Lifes = 3;
         MainManger.Level = 1;
+        MainManger.NumOfGames = 0;
         for(var i = 0; i < MainManger.Played.Length; i++)
         {
             MainManger.Played[i] = false;
