@@ -15,6 +15,5 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public float fillAmount = 1;
-		public Sprite sprite;
 	}
 }
