@@ -68,17 +68,13 @@ public static class Host
 				Engine.Step();
 				break;
 			case "down":
-				Input.mousePosition = new Vector3(x, y);
-				Input.Press(KeyCode.Mouse0);
-				Engine.Step();
-				break;
 			case "drag":
-				Input.mousePosition = new Vector3(x, y);
-				Engine.Step();
-				break;
 			case "up":
 				Input.mousePosition = new Vector3(x, y);
-				Input.Release(KeyCode.Mouse0);
+				if (words[0] == "down")
+					Input.Press(KeyCode.Mouse0);
+				if (words[0] == "up")
+					Input.Release(KeyCode.Mouse0);
 				Engine.Step();
 				break;
 			case "key":

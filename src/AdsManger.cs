@@ -32,9 +32,7 @@ public class AdsManger : MonoBehaviour, IInterstitialAdListener, IRewardedVideoA
 
 	public void showInterstitial ()
 	{
-		if (isIntCached) {
-			Appodeal.show (Appodeal.INTERSTITIAL);
-		}
+		Appodeal.show (Appodeal.INTERSTITIAL);
 	}
 
 	public void showRewardedVideo ()

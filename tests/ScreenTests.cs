@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -5,6 +6,15 @@ using Xunit;
 
 public class ScreenTests : GameTest
 {
+	/// <summary>Still at Splash 0.1 s before the delay and at Home 0.1 s after it.</summary>
+	void GoesHomeAfter(double seconds)
+	{
+		Run(FormattableString.Invariant($"wait {seconds - 0.1}"));
+		Assert.NotNull(Find<Splash>());
+		Run("wait 0.2");
+		Assert.NotNull(Find<HomeManger>());
+	}
+
 	[Fact]
 	public void FirstLaunchAsksThenSavesTheChoicesAndGoesHomeAfter3_7s()
 	{
@@ -18,10 +28,7 @@ public class ScreenTests : GameTest
 		Assert.Equal(1, SaveLoad.GetInt("MusicLevel"));
 		Assert.Equal(1, SaveLoad.GetInt("FirstLoad"));
 		Assert.Equal(new[] { "Arabic Selected", "Play Music" }, Firebase.Analytics.FirebaseAnalytics.Logged);
-		Run("wait 3.6");
-		Assert.NotNull(Find<Splash>());
-		Run("wait 0.2");
-		Assert.NotNull(Find<HomeManger>());
+		GoesHomeAfter(3.7);
 	}
 
 	[Fact]
@@ -34,10 +41,7 @@ public class ScreenTests : GameTest
 		Assert.False(splash.AskPanel.activeSelf);
 		Assert.True(splash.Name.activeSelf && splash.Story.activeSelf && splash.GameName.activeSelf);
 		Assert.Contains("sound: MuteFx StopSound", Output);
-		Run("wait 3.4");
-		Assert.NotNull(Find<Splash>());
-		Run("wait 0.2");
-		Assert.NotNull(Find<HomeManger>());
+		GoesHomeAfter(3.5);
 	}
 
 	[Fact]
