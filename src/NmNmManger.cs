@@ -25,6 +25,7 @@ public class NmNmManger : MonoBehaviour {
 	public RectTransform CountDown;
 	MainManger MainManger;
 	float Prs;
+	int TakenPoints;
 	public GameObject Game1,Game2;
 	void Start()
 	{
@@ -130,6 +131,7 @@ public class NmNmManger : MonoBehaviour {
 				createLine ();
 			}
 			CurPointList.RemoveRange (0, CurPointList.Count);
+			TakenPoints = 0;
 			pos = Input.mousePosition;
 			pos.z = camDist;
 			currPos = Camera.main.ScreenToWorldPoint(pos);
@@ -197,10 +199,11 @@ public class NmNmManger : MonoBehaviour {
 	void ChickWin()
 	{
 		if (!PlayOver) {
-			// Points from all strokes accumulate in pointList.
-			for (int i = 0; i < CurPointList.Count; i++) {
+			// Points from all strokes accumulate in pointList, each stroke point once.
+			for (int i = TakenPoints; i < CurPointList.Count; i++) {
 				pointList.Add (CurPointList [i]);
 			}
+			TakenPoints = CurPointList.Count;
 			Win = true;
 			float UnDraw = 0;
 			for (int i = 0; i < GameLine.pointList.Count; i++) {
@@ -218,9 +221,9 @@ public class NmNmManger : MonoBehaviour {
 				}
 			}
 			float Sist;
-			// Adding 0.01 avoids dividing by zero when nothing is drawn. The ratio compares
-			// undrawn target points with drawn points; above 5% is not yet a win.
-			Sist = pointList.Count + 0.01f;
+			// Adding 0.01 avoids dividing by zero for an empty target. The ratio is the share of
+			// target points left undrawn; above 5% is not yet a win.
+			Sist = GameLine.pointList.Count + 0.01f;
 			Prs = ((UnDraw / Sist) * 100);
 			if (Prs > 5) {
 				Win = false;

@@ -31,6 +31,7 @@ public class SaveLoad : MonoBehaviour
             File.Delete(Application.persistentDataPath + "/IntData");
             File.Delete(Application.persistentDataPath + "/BoolData");
             File.Delete(Application.persistentDataPath + "/StringData");
+            File.Delete(Application.persistentDataPath + "/FloatData");
             if (File.Exists(Application.persistentDataPath + "/IntData"))
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/IntData", FileMode.Open);
@@ -53,6 +54,7 @@ public class SaveLoad : MonoBehaviour
             File.Delete(Application.persistentDataPath + "IntData");
             File.Delete(Application.persistentDataPath + "BoolData");
             File.Delete(Application.persistentDataPath + "StringData");
+            File.Delete(Application.persistentDataPath + "FloatData");
             if (File.Exists(Application.persistentDataPath + "IntData"))
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "IntData", FileMode.Open);

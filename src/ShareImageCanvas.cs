@@ -48,6 +48,7 @@ public class ShareImageCanvas : MonoBehaviour {
         screenTexture.ReadPixels(new Rect(0f, 0f, Screen.width, Screen.height), 0, 0);
         screenTexture.Apply();
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         // The name has one-second resolution, so two shares in the same second write the same
         // file.
         string destination = Path.Combine(Application.persistentDataPath,

@@ -41,6 +41,19 @@ public class MiniGameTests : GameTest
 	}
 
 	[Fact]
+	public void AStrokeHeldThroughTheCheckCountsOnceAndDenseDotsOnOneCornerDoNotWin()
+	{
+		Run("load NmNm", "down 348 768", "drag 732 768", "wait 1.1", "drag 732 1152", "drag 348 1152", "up 348 1152");
+		Won();
+		Assert.Equal(5, Find<NmNmManger>().pointList.Count);
+		Replay("NmNm");
+		var corner = Find<NmNmManger>().GameLine.pointList[0];
+		Stroke(Enumerable.Range(0, 70).Select(i => corner + new Vector3(i % 2 == 0 ? -0.2f : 0.2f, 0)).ToArray());
+		Run("wait 6");
+		Lost();
+	}
+
+	[Fact]
 	public void TiltingAgainstTheLeanUntilTheTimeIsUpWins()
 	{
 		Run("load Twazon");

@@ -5,7 +5,7 @@ using Xunit;
 public class SavedDataTests : GameTest
 {
 	[Fact]
-	public void ValuesOfEachKindAreKeptAcrossARestartAndDeleteAllClearsAllButFloats()
+	public void ValuesOfEachKindAreKeptAcrossARestartAndDeleteAllClearsThem()
 	{
 		SaveLoad.SetInt("BestScore", 420);
 		SaveLoad.SetInt("BestScore", 450);
@@ -24,7 +24,7 @@ public class SavedDataTests : GameTest
 		Assert.Equal(0, SaveLoad.GetInt("BestScore"));
 		Assert.False(SaveLoad.GetBool("MusicSetted"));
 		Assert.Equal("", SaveLoad.GetString("Name"));
-		Assert.Equal(0.5f, SaveLoad.GetFloat("Volume"));
+		Assert.Equal(0f, SaveLoad.GetFloat("Volume"));
 	}
 
 	[Fact]
