@@ -36,8 +36,7 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/IntData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                IntList il = new IntList();
-                il = (IntList)bf1.Deserialize(file1);
+                IntList il = (IntList)bf1.Deserialize(file1);
                 file1.Close();
                 for (int j = 0; j < il.SaveInt.Count; j++)
                 {
@@ -59,8 +58,7 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "IntData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                IntList il = new IntList();
-                il = (IntList)bf1.Deserialize(file1);
+                IntList il = (IntList)bf1.Deserialize(file1);
                 file1.Close();
                 for (int j = 0; j < il.SaveInt.Count; j++)
                 {
@@ -92,22 +90,20 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/IntData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                IntList il = new IntList();
-                il = (IntList)bf1.Deserialize(file1);
+                IntList il = (IntList)bf1.Deserialize(file1);
                 file1.Close();
-                List<SaveInt> SL = new List<SaveInt>();
-                SL = il.SaveInt;
+                List<SaveInt> SL = il.SaveInt;
                 SaveInt s = new SaveInt();
-                bool NotExist = false;
+                bool Found = false;
                 for (int i = 0; i < SL.Count; i++)
                 {
                     if (SL[i].Name == Name)
                     {
                         SL[i].Val = V;
-                        NotExist = true;
+                        Found = true;
                     }
                 }
-                if (!NotExist)
+                if (!Found)
                 {
                     s.Name = Name;
                     s.Val = V;
@@ -138,22 +134,20 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "IntData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                IntList il = new IntList();
-                il = (IntList)bf1.Deserialize(file1);
+                IntList il = (IntList)bf1.Deserialize(file1);
                 file1.Close();
-                List<SaveInt> SL = new List<SaveInt>();
-                SL = il.SaveInt;
+                List<SaveInt> SL = il.SaveInt;
                 SaveInt s = new SaveInt();
-                bool NotExist = false;
+                bool Found = false;
                 for (int i = 0; i < SL.Count; i++)
                 {
                     if (SL[i].Name == Name)
                     {
                         SL[i].Val = V;
-                        NotExist = true;
+                        Found = true;
                     }
                 }
-                if (!NotExist)
+                if (!Found)
                 {
                     s.Name = Name;
                     s.Val = V;
@@ -184,66 +178,46 @@ public class SaveLoad : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
         {
-            int roundInt = 0;
+            int Value = 0;
             if (File.Exists(Application.persistentDataPath + "/IntData"))
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/IntData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                IntList il = new IntList();
-                il = (IntList)bf1.Deserialize(file1);
+                IntList il = (IntList)bf1.Deserialize(file1);
                 file1.Close();
 
-                bool NotExist1 = false;
                 for (int i = 0; i < il.SaveInt.Count; i++)
                 {
 
                     if (il.SaveInt[i].Name == Name)
                     {
-                        roundInt = il.SaveInt[i].Val;
-                        NotExist1 = true;
+                        Value = il.SaveInt[i].Val;
                     }
                 }
-
-                if (!NotExist1)
-                {
-                }
             }
-            else
-            {
-            }
-            return roundInt;
+            return Value;
            
         }
         else
         {
-            int roundInt = 0;
+            int Value = 0;
             if (File.Exists(Application.persistentDataPath + "IntData"))
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "IntData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                IntList il = new IntList();
-                il = (IntList)bf1.Deserialize(file1);
+                IntList il = (IntList)bf1.Deserialize(file1);
                 file1.Close();
 
-                bool NotExist1 = false;
                 for (int i = 0; i < il.SaveInt.Count; i++)
                 {
 
                     if (il.SaveInt[i].Name == Name)
                     {
-                        roundInt = il.SaveInt[i].Val;
-                        NotExist1 = true;
+                        Value = il.SaveInt[i].Val;
                     }
                 }
-
-                if (!NotExist1)
-                {
-                }
             }
-            else
-            {
-            }
-            return roundInt;
+            return Value;
             
         }
 
@@ -269,23 +243,21 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/BoolData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                BoolList bl = new BoolList();
-                bl = (BoolList)bf1.Deserialize(file1);
+                BoolList bl = (BoolList)bf1.Deserialize(file1);
                 file1.Close();
-                List<Savebool> SL = new List<Savebool>();
-                SL = bl.SaveBool;
+                List<Savebool> SL = bl.SaveBool;
                 Savebool s = new Savebool();
-                bool NotExist = false;
+                bool Found = false;
                 for (int i = 0; i < SL.Count; i++)
                 {
                     if (SL[i].Name == Name)
                     {
                         SL[i].Val = V;
                         print("Find Name and Save New v");
-                        NotExist = true;
+                        Found = true;
                     }
                 }
-                if (!NotExist)
+                if (!Found)
                 {
                     s.Name = Name;
                     s.Val = V;
@@ -318,23 +290,21 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "BoolData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                BoolList bl = new BoolList();
-                bl = (BoolList)bf1.Deserialize(file1);
+                BoolList bl = (BoolList)bf1.Deserialize(file1);
                 file1.Close();
-                List<Savebool> SL = new List<Savebool>();
-                SL = bl.SaveBool;
+                List<Savebool> SL = bl.SaveBool;
                 Savebool s = new Savebool();
-                bool NotExist = false;
+                bool Found = false;
                 for (int i = 0; i < SL.Count; i++)
                 {
                     if (SL[i].Name == Name)
                     {
                         SL[i].Val = V;
                         print("Find Name and Save New v");
-                        NotExist = true;
+                        Found = true;
                     }
                 }
-                if (!NotExist)
+                if (!Found)
                 {
                     s.Name = Name;
                     s.Val = V;
@@ -371,27 +341,17 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/BoolData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                BoolList bl = new BoolList();
-                bl = (BoolList)bf1.Deserialize(file1);
+                BoolList bl = (BoolList)bf1.Deserialize(file1);
                 file1.Close();
 
-                bool NotExist1 = false;
                 for (int i = 0; i < bl.SaveBool.Count; i++)
                 {
 
                     if (bl.SaveBool[i].Name == Name)
                     {
                         B = bl.SaveBool[i].Val;
-                        NotExist1 = true;
                     }
                 }
-
-                if (!NotExist1)
-                {
-                }
-            }
-            else
-            {
             }
             return B;
         }
@@ -402,27 +362,17 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "BoolData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                BoolList bl = new BoolList();
-                bl = (BoolList)bf1.Deserialize(file1);
+                BoolList bl = (BoolList)bf1.Deserialize(file1);
                 file1.Close();
 
-                bool NotExist1 = false;
                 for (int i = 0; i < bl.SaveBool.Count; i++)
                 {
 
                     if (bl.SaveBool[i].Name == Name)
                     {
                         B = bl.SaveBool[i].Val;
-                        NotExist1 = true;
                     }
                 }
-
-                if (!NotExist1)
-                {
-                }
-            }
-            else
-            {
             }
             return B;
         }
@@ -448,22 +398,20 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/StringData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                StringList il = new StringList();
-                il = (StringList)bf1.Deserialize(file1);
+                StringList il = (StringList)bf1.Deserialize(file1);
                 file1.Close();
-                List<SaveString> SL = new List<SaveString>();
-                SL = il.SaveString;
+                List<SaveString> SL = il.SaveString;
                 SaveString s = new SaveString();
-                bool NotExist = false;
+                bool Found = false;
                 for (int i = 0; i < SL.Count; i++)
                 {
                     if (SL[i].Name == Name)
                     {
                         SL[i].Val = V;
-                        NotExist = true;
+                        Found = true;
                     }
                 }
-                if (!NotExist)
+                if (!Found)
                 {
                     s.Name = Name;
                     s.Val = V;
@@ -494,22 +442,20 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "StringData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                StringList il = new StringList();
-                il = (StringList)bf1.Deserialize(file1);
+                StringList il = (StringList)bf1.Deserialize(file1);
                 file1.Close();
-                List<SaveString> SL = new List<SaveString>();
-                SL = il.SaveString;
+                List<SaveString> SL = il.SaveString;
                 SaveString s = new SaveString();
-                bool NotExist = false;
+                bool Found = false;
                 for (int i = 0; i < SL.Count; i++)
                 {
                     if (SL[i].Name == Name)
                     {
                         SL[i].Val = V;
-                        NotExist = true;
+                        Found = true;
                     }
                 }
-                if (!NotExist)
+                if (!Found)
                 {
                     s.Name = Name;
                     s.Val = V;
@@ -539,67 +485,53 @@ public class SaveLoad : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.OSXPlayer)
         {
-            string roundB = string.Empty;
+            string Value = string.Empty;
             if (File.Exists(Application.persistentDataPath + "/StringData"))
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/StringData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                StringList il = new StringList();
-                il = (StringList)bf1.Deserialize(file1);
+                StringList il = (StringList)bf1.Deserialize(file1);
                 file1.Close();
 
-                bool NotExist1 = false;
+                bool Found = false;
                 for (int i = 0; i < il.SaveString.Count; i++)
                 {
 
                     if (il.SaveString[i].Name == Name)
                     {
-                        roundB = il.SaveString[i].Val;
-                        NotExist1 = true;
+                        Value = il.SaveString[i].Val;
+                        Found = true;
                     }
                 }
 
-                if (!NotExist1)
+                if (!Found)
                 {
 
                     print("String Not Exist");
                 }
             }
-            else
-            {
-            }
-            return roundB;
+            return Value;
         }
         else
         {
-            string roundB = string.Empty;
+            string Value = string.Empty;
             if (File.Exists(Application.persistentDataPath + "StringData"))
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "StringData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                StringList il = new StringList();
-                il = (StringList)bf1.Deserialize(file1);
+                StringList il = (StringList)bf1.Deserialize(file1);
                 file1.Close();
 
-                bool NotExist1 = false;
                 for (int i = 0; i < il.SaveString.Count; i++)
                 {
 
                     if (il.SaveString[i].Name == Name)
                     {
-                        roundB = il.SaveString[i].Val;
-                        NotExist1 = true;
+                        Value = il.SaveString[i].Val;
                     }
                 }
-
-                if (!NotExist1)
-                {
-                }
             }
-            else
-            {
-            }
-            return roundB;
+            return Value;
         }
 
     }
@@ -624,22 +556,20 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/FloatData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                FloatList Fl = new FloatList();
-                Fl = (FloatList)bf1.Deserialize(file1);
+                FloatList Fl = (FloatList)bf1.Deserialize(file1);
                 file1.Close();
-                List<SaveFloat> SL = new List<SaveFloat>();
-                SL = Fl.SaveFloat;
+                List<SaveFloat> SL = Fl.SaveFloat;
                 SaveFloat s = new SaveFloat();
-                bool NotExist = false;
+                bool Found = false;
                 for (int i = 0; i < SL.Count; i++)
                 {
                     if (SL[i].Name == Name)
                     {
                         SL[i].Val = V;
-                        NotExist = true;
+                        Found = true;
                     }
                 }
-                if (!NotExist)
+                if (!Found)
                 {
                     s.Name = Name;
                     s.Val = V;
@@ -670,22 +600,20 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "FloatData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                FloatList Fl = new FloatList();
-                Fl = (FloatList)bf1.Deserialize(file1);
+                FloatList Fl = (FloatList)bf1.Deserialize(file1);
                 file1.Close();
-                List<SaveFloat> SL = new List<SaveFloat>();
-                SL = Fl.SaveFloat;
+                List<SaveFloat> SL = Fl.SaveFloat;
                 SaveFloat s = new SaveFloat();
-                bool NotExist = false;
+                bool Found = false;
                 for (int i = 0; i < SL.Count; i++)
                 {
                     if (SL[i].Name == Name)
                     {
                         SL[i].Val = V;
-                        NotExist = true;
+                        Found = true;
                     }
                 }
-                if (!NotExist)
+                if (!Found)
                 {
                     s.Name = Name;
                     s.Val = V;
@@ -720,27 +648,17 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "/FloatData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                FloatList bl = new FloatList();
-                bl = (FloatList)bf1.Deserialize(file1);
+                FloatList bl = (FloatList)bf1.Deserialize(file1);
                 file1.Close();
 
-                bool NotExist1 = false;
                 for (int i = 0; i < bl.SaveFloat.Count; i++)
                 {
 
                     if (bl.SaveFloat[i].Name == Name)
                     {
                         F = bl.SaveFloat[i].Val;
-                        NotExist1 = true;
                     }
                 }
-
-                if (!NotExist1)
-                {
-                }
-            }
-            else
-            {
             }
             return F;
         }
@@ -751,27 +669,17 @@ public class SaveLoad : MonoBehaviour
             {
                 FileStream file1 = File.Open(Application.persistentDataPath + "FloatData", FileMode.Open);
                 BinaryFormatter bf1 = new BinaryFormatter();
-                FloatList bl = new FloatList();
-                bl = (FloatList)bf1.Deserialize(file1);
+                FloatList bl = (FloatList)bf1.Deserialize(file1);
                 file1.Close();
 
-                bool NotExist1 = false;
                 for (int i = 0; i < bl.SaveFloat.Count; i++)
                 {
 
                     if (bl.SaveFloat[i].Name == Name)
                     {
                         F = bl.SaveFloat[i].Val;
-                        NotExist1 = true;
                     }
                 }
-
-                if (!NotExist1)
-                {
-                }
-            }
-            else
-            {
             }
             return F;
         }
