@@ -173,12 +173,12 @@ public class InputManger : MonoBehaviour {
             // lands at the camera plane.
             pos.z = camDist;
             currPos = Camera.main.ScreenToWorldPoint(pos);
-            GameObject TheIcon = Instantiate(Drow, currPos, Quaternion.identity) as GameObject;
+            GameObject TheIcon = Instantiate(Drow, currPos, Quaternion.identity);
             EndRender = TheIcon.GetComponent<Renderer>();
             EndRender.sortingOrder = 10;
             pointList.Add(currPos);
             line.SetVertexCount(pointList.Count);
-            line.SetPosition(pointList.Count - 1, (Vector3)pointList[pointList.Count - 1]);
+            line.SetPosition(pointList.Count - 1, pointList[pointList.Count - 1]);
 
 
         }
@@ -196,7 +196,7 @@ public class InputManger : MonoBehaviour {
             // round.
             if (LineEnd == null)
             {
-                LineEnd = Instantiate(Drow, currPos, Quaternion.identity) as GameObject;
+                LineEnd = Instantiate(Drow, currPos, Quaternion.identity);
                 EndRender = LineEnd.GetComponent<Renderer>();
                 EndRender.sortingOrder = 10;
             }
@@ -209,7 +209,7 @@ public class InputManger : MonoBehaviour {
 
                 pointList.Add(pos);
                 line.SetVertexCount(pointList.Count);
-                line.SetPosition(pointList.Count - 1, (Vector3)pointList[pointList.Count - 1]);
+                line.SetPosition(pointList.Count - 1, pointList[pointList.Count - 1]);
                 currPos = pos;
             }
         }
@@ -247,7 +247,7 @@ public class InputManger : MonoBehaviour {
             // checked against the path but not as an end.
             pointList.Add(pos);
             line.SetVertexCount(pointList.Count);
-            line.SetPosition(pointList.Count - 1, (Vector3)pointList[pointList.Count - 1]);
+            line.SetPosition(pointList.Count - 1, pointList[pointList.Count - 1]);
 
             if (TheCurrStart <= Hamesh && TheCurrEnd <= Hamesh)
             {
@@ -255,17 +255,17 @@ public class InputManger : MonoBehaviour {
                 {
                     // Starting at 1 caps the nearest distance at 1, which still fails the check
                     // because every Hamesh value is below 1.
-                    float CurrDist = 1;
+                    float MinDist = 1;
                     for (int j = 0; j < GameLine.pointList.Count; j++)
                     {
-                        float CurrMinDist = Vector3.Distance(pointList[i], GameLine.pointList[j]);
-                        if (CurrMinDist < CurrDist)
+                        float Dist = Vector3.Distance(pointList[i], GameLine.pointList[j]);
+                        if (Dist < MinDist)
                         {
-                            CurrDist = CurrMinDist;
+                            MinDist = Dist;
                         }
                     }
                     // A single point farther than Hamesh from every path point loses the round.
-                    if (CurrDist >= Hamesh)
+                    if (MinDist >= Hamesh)
                     {
                         Win = false;
                     }

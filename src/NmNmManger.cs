@@ -24,7 +24,7 @@ public class NmNmManger : MonoBehaviour {
 	bool Win;
 	public RectTransform CountDown;
 	MainManger MainManger;
-	float Prs;
+	float UnDrawPercent;
 	int TakenPoints;
 	public GameObject Game1,Game2;
 	void Start()
@@ -135,8 +135,8 @@ public class NmNmManger : MonoBehaviour {
 			pos = Input.mousePosition;
 			pos.z = camDist;
 			currPos = Camera.main.ScreenToWorldPoint(pos);
-			GameObject SHIT = Instantiate (Drow, currPos, Quaternion.identity)as GameObject;
-			EndRender = SHIT.GetComponent<Renderer> ();
+			GameObject TheIcon = Instantiate (Drow, currPos, Quaternion.identity);
+			EndRender = TheIcon.GetComponent<Renderer> ();
 			EndRender.sortingOrder = 10;
 			
 			CurPointList.Add(currPos);
@@ -151,7 +151,7 @@ public class NmNmManger : MonoBehaviour {
 				pos.z = camDist;
 				pos = Camera.main.ScreenToWorldPoint (pos);
 				if (LineEnd == null) {
-					LineEnd = Instantiate (Drow, currPos, Quaternion.identity) as GameObject;
+					LineEnd = Instantiate (Drow, currPos, Quaternion.identity);
 					EndRender = LineEnd.GetComponent<Renderer> ();
 					EndRender.sortingOrder = 10;
 				}
@@ -159,7 +159,7 @@ public class NmNmManger : MonoBehaviour {
 				// A point is only added after moving more than dotDist, which limits vertex count.
 				// The recorded point is the previous position, not the current one.
 				if (Vector3.Distance (pos, currPos) > dotDist) {
-					LineEnd = Instantiate (Drow, currPos, Quaternion.identity) as GameObject;
+					LineEnd = Instantiate (Drow, currPos, Quaternion.identity);
 					EndRender = LineEnd.GetComponent<Renderer> ();
 					EndRender.sortingOrder = 10;
 
@@ -220,12 +220,10 @@ public class NmNmManger : MonoBehaviour {
 					UnDraw++;
 				}
 			}
-			float Sist;
 			// Adding 0.01 avoids dividing by zero for an empty target. The ratio is the share of
 			// target points left undrawn; above 5% is not yet a win.
-			Sist = GameLine.pointList.Count + 0.01f;
-			Prs = ((UnDraw / Sist) * 100);
-			if (Prs > 5) {
+			UnDrawPercent = ((UnDraw / (GameLine.pointList.Count + 0.01f)) * 100);
+			if (UnDrawPercent > 5) {
 				Win = false;
 			} else {
 				Win = true;
