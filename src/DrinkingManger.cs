@@ -3,10 +3,10 @@ using UnityEngine.UI;
 
 public class DrinkingManger:MonoBehaviour
 {
-	bool Drinking, Athn;
+	bool Drinking, AthanCalled;
 	public float Level;
 	public GameObject OldAthan, Athan;
-	float AthanTime, DringTime;
+	float AthanTime, DrinkTime;
 	public Animator DrinkAnimator;
 	public bool PlayOver;
 	public float ReqTime;
@@ -17,7 +17,7 @@ public class DrinkingManger:MonoBehaviour
 	public GameObject Filler;
 	public Image DrinkFill;
 	Animator FillAnimator;
-	bool SoundStoped;
+	bool SoundStopped;
 
 	void Start ()
 	{
@@ -42,7 +42,7 @@ public class DrinkingManger:MonoBehaviour
 
 		Fabric.EventManager.Instance.PostEvent ("Fx/Azan", Fabric.EventAction.PlaySound);
 
-		Athn = true;
+		AthanCalled = true;
 		// This is the grace window after the call sounds: 0.72 s at Level 1 and 0.47 s at Level 2.
 		// Still drinking when it ends is a loss.
 		Invoke ("GameOver", 0.22f + 1f / Level * 0.5f);
@@ -50,7 +50,7 @@ public class DrinkingManger:MonoBehaviour
 
 	void GameOver ()
 	{
-		if (Athn && !PlayOver) {
+		if (AthanCalled && !PlayOver) {
 			PlayOver = true;
 			if (Drinking) {
 				Fabric.EventManager.Instance.PostEvent ("Fx/Spit", Fabric.EventAction.PlaySound);
@@ -65,7 +65,7 @@ public class DrinkingManger:MonoBehaviour
 			} else {
 				// A win needs drinking time of at least 69% of the wait before the call. With
 				// AthanTime 5 that is 3.45 s.
-				if (DringTime / AthanTime >= 0.69f) {
+				if (DrinkTime / AthanTime >= 0.69f) {
 					MainManger.TotalScore += 100 + MainManger.ScoreRand ();
 					MainManger.NextGameAfter (1.8f);
 				} else {
@@ -85,18 +85,16 @@ public class DrinkingManger:MonoBehaviour
 		if (!pauseManger.Paused) {
 			if (Input.GetKeyDown (KeyCode.Mouse0) && !PlayOver) {
 
-				var _MousPos = Input.mousePosition.y;
-				var _Height = Screen.height;
-				var _realPos = _MousPos / _Height;
+				var yMouse = Input.mousePosition.y / Screen.height;
 				// Taps in the top 22% of the screen are ignored.
-				if (_realPos <= 0.78f) {
+				if (yMouse <= 0.78f) {
 	
 					Drinking = !Drinking;
 					FillAnimator.SetBool ("drink", Drinking);
 					DrinkAnimator.SetBool ("drink", Drinking);
 					if (!Drinking && !PlayOver) {
 						// Before the call sounds, this does nothing, because GameOver requires
-						// Athn.
+						// AthanCalled.
 						GameOver ();
 					}
 				}
@@ -104,18 +102,18 @@ public class DrinkingManger:MonoBehaviour
 
 			if (Drinking && !PlayOver) {
 
-				if (SoundStoped) {
-					SoundStoped = false;
+				if (SoundStopped) {
+					SoundStopped = false;
 					Fabric.EventManager.Instance.PostEvent ("Fx/Drink2", Fabric.EventAction.PlaySound);
 				}
-				DringTime += Time.deltaTime;
-				// The fill starts at 0.3, so it is full once DringTime reaches 70% of AthanTime.
-				DrinkFill.fillAmount = 0.3f + DringTime / AthanTime;
+				DrinkTime += Time.deltaTime;
+				// The fill starts at 0.3, so it is full once DrinkTime reaches 70% of AthanTime.
+				DrinkFill.fillAmount = 0.3f + DrinkTime / AthanTime;
 				
 			} else {
-				if (!SoundStoped) {
+				if (!SoundStopped) {
 					
-					SoundStoped = true;
+					SoundStopped = true;
 					Fabric.EventManager.Instance.PostEvent ("Fx/Drink2", Fabric.EventAction.StopSound);
 				}
 			}

@@ -60,8 +60,8 @@ public class LqmaManger : MonoBehaviour {
                 
                 if (Lqmas[i].transform.position.y < Max - (LayerDis * j))
                 {
-                    Renderer TheOrder = Lqmas[i].GetComponentInChildren<Renderer>();
-                    TheOrder.sortingOrder = j;
+                    Renderer TheRenderer = Lqmas[i].GetComponentInChildren<Renderer>();
+                    TheRenderer.sortingOrder = j;
                 }
             }
         }
@@ -193,9 +193,9 @@ public class LqmaManger : MonoBehaviour {
             {
                 // Taps in the top 22% of the screen are allowed by day; only taps at or below 0.78
                 // of the height lose.
-                float posZ = Input.mousePosition.y / Screen.height;
+                float yMouse = Input.mousePosition.y / Screen.height;
 
-                if (posZ <= .78f)
+                if (yMouse <= .78f)
                 {
                     Win = false;
                     GameOver();

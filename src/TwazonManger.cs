@@ -23,8 +23,8 @@ public class TwazonManger : MonoBehaviour {
     bool Win = true;
 
 
-    Vector3 Velocty = Vector3.zero;
-    Vector3 Velocty2 = Vector3.zero;
+    Vector3 Velocity = Vector3.zero;
+    Vector3 ShadowVelocity = Vector3.zero;
 
     // Use this for initialization
     void Start () {
@@ -151,14 +151,14 @@ public class TwazonManger : MonoBehaviour {
                 {
                     if (transform.eulerAngles.z > 180)
                     {
-                        transform.eulerAngles = Vector3.SmoothDamp(transform.eulerAngles, new Vector3(0, 0, 359), ref Velocty, 0.5f);
-                        Shadow.transform.position = Vector3.SmoothDamp(Shadow.transform.position, new Vector3(0.32f, Shadow.transform.position.y,0), ref Velocty2, 0.5f);
+                        transform.eulerAngles = Vector3.SmoothDamp(transform.eulerAngles, new Vector3(0, 0, 359), ref Velocity, 0.5f);
+                        Shadow.transform.position = Vector3.SmoothDamp(Shadow.transform.position, new Vector3(0.32f, Shadow.transform.position.y,0), ref ShadowVelocity, 0.5f);
 
                     }
                     else
                     {
-                        transform.eulerAngles = Vector3.SmoothDamp(transform.eulerAngles, Vector3.zero, ref Velocty, 0.5f);
-                        Shadow.transform.position = Vector3.SmoothDamp(Shadow.transform.position, new Vector3(-0.32f, Shadow.transform.position.y,0), ref Velocty2, 0.5f);
+                        transform.eulerAngles = Vector3.SmoothDamp(transform.eulerAngles, Vector3.zero, ref Velocity, 0.5f);
+                        Shadow.transform.position = Vector3.SmoothDamp(Shadow.transform.position, new Vector3(-0.32f, Shadow.transform.position.y,0), ref ShadowVelocity, 0.5f);
 
                     }
 

@@ -31,8 +31,8 @@ public class VemtoManger : MonoBehaviour
     public GameObject Over2;
     public GameObject Over3;
 
-    private Vector3 Zero =Vector3.zero;
-    private Vector3 Zeero =Vector3.zero;
+    private Vector3 Over2Velocity =Vector3.zero;
+    private Vector3 Over3Velocity =Vector3.zero;
 
     public Animator QzazaAnim;
 
@@ -189,7 +189,7 @@ public class VemtoManger : MonoBehaviour
                 {
                     if (Over2.transform.localScale.y < 1.08f)
                     {
-                        Over2.transform.localScale = Vector3.SmoothDamp(Over2.transform.localScale, new Vector3(1.06f, 1.1f, 1f), ref Zero, 0.4f);
+                        Over2.transform.localScale = Vector3.SmoothDamp(Over2.transform.localScale, new Vector3(1.06f, 1.1f, 1f), ref Over2Velocity, 0.4f);
                     }
                 }
 	            if (Over2.transform.localScale.y > 0.7f)
@@ -197,7 +197,7 @@ public class VemtoManger : MonoBehaviour
 	                Over3.SetActive(true);
 	                if (Over3.transform.localScale.x < 1.15f)
 	                {
-	                    Over3.transform.localScale = Vector3.SmoothDamp(Over3.transform.localScale,new Vector3(1.24f, 0.72f, 1f), ref Zeero, 0.5f);
+	                    Over3.transform.localScale = Vector3.SmoothDamp(Over3.transform.localScale,new Vector3(1.24f, 0.72f, 1f), ref Over3Velocity, 0.5f);
 	                }
 	            }
 	        }
