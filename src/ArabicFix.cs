@@ -6,17 +6,16 @@ public class ArabicFix : MonoBehaviour
 {
 		public static string Fix (string Txt)
 		{
-				Txt = ArabicFixer.Fix (Txt, true, true);
-				return Txt;
+				return ArabicFixer.Fix (Txt, true, true);
 		}
 
 		void Start ()
 		{
-				var _Textt = gameObject.GetComponent<Text> ();
-				if (_Textt != null) {
+				var _Text = gameObject.GetComponent<Text> ();
+				if (_Text != null) {
 						// Shapes the label text once at start; later text changes are not
 						// reshaped.
-						_Textt.text = Fix (_Textt.text);
+						_Text.text = Fix (_Text.text);
 				}
 		}
 }

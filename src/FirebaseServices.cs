@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Fabric;
 using Firebase.Analytics;
 using Firebase.Messaging;
@@ -19,7 +18,6 @@ public class FirebaseServices : MonoBehaviour {
         // These are static events, so the handlers stay attached for the life of this object.
         Firebase.Messaging.FirebaseMessaging.TokenReceived += OnTokenReceived;
         Firebase.Messaging.FirebaseMessaging.MessageReceived += OnMessageReceived;
-        Dictionary<string, object> FirebaseShow = new Dictionary<string, object>();
 
     }
 

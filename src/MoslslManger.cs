@@ -134,8 +134,8 @@ public class MoslslManger : MonoBehaviour {
 
 	void TvScreen()
 	{
-		float Level = Random.Range (0f, 1f);
-		TvLight.color = Color.Lerp (Color.white, Fade, Level);
+		float FadeAmount = Random.Range (0f, 1f);
+		TvLight.color = Color.Lerp (Color.white, Fade, FadeAmount);
 		// Reschedules itself every 0.05 to 0.2 seconds for flicker.
 		Invoke ("TvScreen", Random.Range (0.05f, 0.2f));
 	}

@@ -26,24 +26,24 @@ public class ScreenResizer : MonoBehaviour
 		float Height = Screen.height;
 
 		float ritoReal = Width / Height;
-		// Only presets within 0.5 of the real ratio count. At least one must qualify, or TheSecern
+		// Only presets within 0.5 of the real ratio count. At least one must qualify, or Nearest
 		// stays -1.
 		float NearestRito = 0.5f;
 
-		int TheSecern = -1;
+		int Nearest = -1;
 
 		for (int a = 0; a < SecrenSets.Count; a++)
 		{
 			if (Mathf.Abs(ritoReal - SecrenSets[a].Rito) < NearestRito)
 			{
-				TheSecern = a;
+				Nearest = a;
 				NearestRito = Mathf.Abs(ritoReal - SecrenSets[a].Rito);
 			}
 		}
-		Camera.main.orthographicSize = SecrenSets[TheSecern].ScreenZoom;
+		Camera.main.orthographicSize = SecrenSets[Nearest].ScreenZoom;
 		// The offset is added to the current Y, so it must be applied only once.
 		Camera.main.transform.position = new Vector3(Camera.main.transform.position.x,
-		Camera.main.transform.position.y + SecrenSets[TheSecern].CameraYPos,
+		Camera.main.transform.position.y + SecrenSets[Nearest].CameraYPos,
 		Camera.main.transform.position.z);
 
 

@@ -19,9 +19,9 @@ public class iceFLoating : MonoBehaviour
         
 
          // Lift is inversely proportional to the liquid's y scale: 0.5 gives 24, 1 gives 12.
-         float scuare = 1/Other.gameObject.transform.localScale.y;
+         float inverseScale = 1/Other.gameObject.transform.localScale.y;
 
-        Rig.AddForce(Vector2.up * scuare * 12);
+        Rig.AddForce(Vector2.up * inverseScale * 12);
 
     }
 

@@ -43,8 +43,8 @@ public class pauseManger : MonoBehaviour
                 Fabric.EventManager.Instance.PostEvent("UnMuteFx", Fabric.EventAction.PlaySound);
             }
         }
-        GameObject A = gameObject.transform.GetChild(0).gameObject;
-        A.SetActive(!Paused);
+        GameObject PausePanel = transform.GetChild(0).gameObject;
+        PausePanel.SetActive(!Paused);
         Paused = !Paused;
     }
 

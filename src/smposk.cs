@@ -27,7 +27,7 @@ public class smposk : MonoBehaviour
     {
         Render = GetComponent<SpriteRenderer>();
         // The manager must sit on this object's grandparent.
-        SmposkManger = transform.parent.gameObject.transform.parent.gameObject.GetComponent<SmposkManger>();
+        SmposkManger = transform.parent.parent.GetComponent<SmposkManger>();
         
     }
 
@@ -44,17 +44,17 @@ public class smposk : MonoBehaviour
                 if (transform.localScale.x < 1.049f && State == 0)
                 {
 
-                    transform.localScale = Vector3.SmoothDamp(transform.localScale, EndScale, ref Vel, 0.02f); ;
+                    transform.localScale = Vector3.SmoothDamp(transform.localScale, EndScale, ref Vel, 0.02f);
                 }
                 else if (transform.localScale.x > 0.959f && State != 2)
                 {
                     State = 1;
-                    transform.localScale = Vector3.SmoothDamp(transform.localScale, StartScale, ref Vel2, 0.02f); ;
+                    transform.localScale = Vector3.SmoothDamp(transform.localScale, StartScale, ref Vel2, 0.02f);
                  }
                 else if (transform.localScale.x != 1)
                 {
                     State = 2;
-                    transform.localScale = Vector3.SmoothDamp(transform.localScale, NorScale, ref Vel2, 0.02f); ;
+                    transform.localScale = Vector3.SmoothDamp(transform.localScale, NorScale, ref Vel2, 0.02f);
                 }
         }
     }
