@@ -12,13 +12,13 @@ public class HomeManger : MonoBehaviour {
 	/// <summary>
 	/// Opens the points popup with the given points in its label.
 	/// </summary>
-	public void PLateNewPop (int Points)
+	public void PlateNewPop (int Points)
 	{
 		PopReqPoint.SetActive (true);
 		PopReqPoint.GetComponentInChildren<Text> ().text = Points.ToString ();
 	}
 
-	public void RemoteInvok (string Method, float t)
+	public void RemoteInvoke (string Method, float t)
 	{
 		Invoke (Method, t);
 	}
@@ -28,7 +28,7 @@ public class HomeManger : MonoBehaviour {
 	/// </summary>
 	void NewPop ()
 	{
-		PLateNewPop (UnlockSystem.ToUnlockNew);
+		PlateNewPop (UnlockSystem.ToUnlockNew);
 	}
 
 	public void Play ()

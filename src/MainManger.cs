@@ -44,8 +44,7 @@ public class MainManger : MonoBehaviour {
 	public int ScoreRand()
 	{
 		// Integer Range excludes the max, so the bonus is 5 to 24.
-		int Num = Random.Range(5,25);
-		return Num;
+		return Random.Range(5,25);
 	}
 
 	public void SwitchMusic(bool Home)

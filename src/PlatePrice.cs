@@ -15,7 +15,7 @@ public class PlatePrice : MonoBehaviour {
 		bool Able = !(HomeManger.PopReqPoint.activeSelf || HomeManger.ExitPanel.activeSelf || HomeManger.ResetPanel.activeSelf || Pop.activeSelf || Settings.activeSelf);
 
 		if (Able) {
-			HomeManger.PLateNewPop (UnlockSystem.Plates [Num].reqPoints);
+			HomeManger.PlateNewPop (UnlockSystem.Plates [Num].reqPoints);
 		}
 	}
 }

@@ -265,15 +265,15 @@ public class ScoreManger : MonoBehaviour {
     /// </summary>
     public void ShareScore()
     {
-        string sc = string.Empty;
+        string message = string.Empty;
 		if (SaveLoad.GetInt("Ar") == 1)
 		{
-			sc = "حصلت على " + SaveLoad.GetInt("BestScore") + " في #تحديات_رمضان\n #Ramadan \n #رمضان  ";
+			message = "حصلت على " + SaveLoad.GetInt("BestScore") + " في #تحديات_رمضان\n #Ramadan \n #رمضان  ";
 
 		}
 		else
 		{
-			sc = "I've Scored " + SaveLoad.GetInt("BestScore") + " in #RamadanChallenges \n #Ramadan \n #رمضان  ";
+			message = "I've Scored " + SaveLoad.GetInt("BestScore") + " in #RamadanChallenges \n #Ramadan \n #رمضان  ";
 		}
         if (Application.isEditor != true && Application.platform == RuntimePlatform.Android)
         {
@@ -281,11 +281,9 @@ public class ScoreManger : MonoBehaviour {
             AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
             // Intent setters return the Intent, hence Call<AndroidJavaObject>.
             intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-            AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-
             //set the type of file
             intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "" + sc);
+            intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

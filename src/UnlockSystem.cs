@@ -149,7 +149,7 @@ public class UnlockSystem : MonoBehaviour
         {
             // Set when no plate matched, so "NewPop" is scheduled once, 1.5 seconds later.
             PopSet = false;
-            HomeManger.RemoteInvok("NewPop", 1.5f);
+            HomeManger.RemoteInvoke("NewPop", 1.5f);
         }
     }
 
