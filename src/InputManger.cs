@@ -140,7 +140,7 @@ public class InputManger : MonoBehaviour {
         }
     }
 
-    void PhoneTutch()
+    void PhoneTouch()
     {
         for (int i = 0; i < Input.touchCount; i++)
         {

@@ -13,7 +13,7 @@ public class LqmaManger : MonoBehaviour {
     public GameObject NightWindow;
     GameObject[] Lqmas;
 
-    private bool Finsh;
+    private bool Finished;
     private float Max = 0;
     private float Min = 0;
     private float LayerDis;
@@ -171,7 +171,7 @@ public class LqmaManger : MonoBehaviour {
             if (Input.GetKeyDown(KeyCode.Mouse0) && !Day && PlayOver == false)  // Night time
             {
 
-                if (!Finsh)
+                if (!Finished)
                 {
                     EventManager.Instance.PostEvent("Fx/Pit");
                     // Re-queried because Destroy takes effect at the end of the frame; at most one
@@ -182,7 +182,7 @@ public class LqmaManger : MonoBehaviour {
                     // A length of 1 means the morsel just destroyed was the last one.
                     if (Lqmas.Length == 1)
                     {
-                        Finsh = true;
+                        Finished = true;
                         Win = true;
                         GameOver();
                     }

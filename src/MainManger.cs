@@ -171,10 +171,10 @@ public class MainManger : MonoBehaviour {
 			}
 
 
-			int MyNum = Random.Range (0, ReadyNum);
+			int Pick = Random.Range (0, ReadyNum);
 
 			for (int i = 0; i < MiniGames.Length; i++) {
-				if (MiniGames [i] == Ready [MyNum]) {
+				if (MiniGames [i] == Ready [Pick]) {
 					// Marks every entry with that name, so duplicate names in MiniGames are used
 					// up together.
 					Played [i] = true;
@@ -183,7 +183,7 @@ public class MainManger : MonoBehaviour {
 
 			NumOfGames++;
 
-			GameName = Ready [MyNum];
+			GameName = Ready [Pick];
 			print ("GameName = "+GameName);
 			bool Listed = false;
 			for (int l = 0; l < Last3Game.Length; l++) {

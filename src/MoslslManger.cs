@@ -156,7 +156,7 @@ public class MoslslManger : MonoBehaviour {
 		}
 	}
 
-	void PhoneTutch()
+	void PhoneTouch()
 	{
 		for(int i = 0; i < Input.touchCount; i++)
 		{

@@ -107,7 +107,7 @@ public class NmNmManger : MonoBehaviour {
 		}
 	}
 
-	void PhoneTutch()
+	void PhoneTouch()
 	{
 		for(int i = 0; i < Input.touchCount; i++)
 		{

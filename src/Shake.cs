@@ -7,13 +7,13 @@ public class Shake : MonoBehaviour
 	private Vector3 velocity = Vector3.zero;
 
 	public float Smoth;
-	Vector3 DefultPos;
+	Vector3 DefaultPos;
 	public float Size;
 	// Use this for initialization
 
 	void Start()
 	{
-		DefultPos = transform.position;
+		DefaultPos = transform.position;
 	}
 
 	// Update is called once per frame
@@ -22,7 +22,7 @@ public class Shake : MonoBehaviour
 
 		// A new random target within ±Size of the start position each frame. SmoothDamp over Smoth
 		// turns this into jitter rather than jumps.
-		RandPos = DefultPos + new Vector3(Random.Range(-Size, Size), Random.Range(-Size, Size), 0f);
+		RandPos = DefaultPos + new Vector3(Random.Range(-Size, Size), Random.Range(-Size, Size), 0f);
 
 		transform.position = Vector3.SmoothDamp(transform.position, RandPos, ref velocity, Smoth);
 	}

@@ -26,14 +26,14 @@ public class UnlockSystem : MonoBehaviour
     public int OpenPlates ;
     public static int ToUnlockNew;
 
-    private GameObject PlateOpj;
+    private GameObject PlateObject;
     private SpriteRenderer ShadowRen;
     private Color FadeColor;
     Vector3 FromPos = Vector3.zero;
     Vector3 ToPos = Vector3.zero;
     public float smoothTime = 1F;
     private Vector3 velocity = Vector3.zero;
-    private bool StartSmoth;
+    private bool StartSmooth;
     public GameObject Arm;
     public Sprite Arm2;
     MainManger MainManger;
@@ -114,17 +114,17 @@ public class UnlockSystem : MonoBehaviour
 	void Update ()
     {
         
-        if (StartSmoth)
+        if (StartSmooth)
         {
             // Runs in three phases: the plate glides to its slot while the shadow fades by 0.02
             // alpha per frame and the arm follows it; then the arm returns to FromPos; then the
             // check repeats. Both glides share one velocity.
-            if (Vector3.Distance(PlateOpj.transform.position, ToPos) > 0.01f)
+            if (Vector3.Distance(PlateObject.transform.position, ToPos) > 0.01f)
             {
                 FadeColor.a -= 0.02f;
                 ShadowRen.color = FadeColor;
-                Arm.transform.position = PlateOpj.transform.position;
-                PlateOpj.transform.position = Vector3.SmoothDamp(PlateOpj.transform.position, ToPos, ref velocity, smoothTime);
+                Arm.transform.position = PlateObject.transform.position;
+                PlateObject.transform.position = Vector3.SmoothDamp(PlateObject.transform.position, ToPos, ref velocity, smoothTime);
             }
             else if (Vector3.Distance(Arm.transform.position, FromPos) > 0.1f)
             {
@@ -136,7 +136,7 @@ public class UnlockSystem : MonoBehaviour
                 // one after another.
                 LastChick = true;
                 ShadowRen.gameObject.SetActive(false);
-                StartSmoth = false;
+                StartSmooth = false;
             }
         }
         else if(LastChick)
@@ -163,11 +163,11 @@ public class UnlockSystem : MonoBehaviour
         FadeColor = ShadowRen.color;
         Plates[Num].Opject.SetActive(true);
         Plates[Num].Open = true;
-        PlateOpj = Plates[Num].Opject;
+        PlateObject = Plates[Num].Opject;
         ToPos = Plates[Num].PosInTable.position;
-        FromPos = PlateOpj.transform.position;
+        FromPos = PlateObject.transform.position;
         Arm = Plates[Num].arm;
-        StartSmoth = true;
+        StartSmooth = true;
 
     }
     /// <summary>

@@ -9,7 +9,7 @@ using UnityEngine;
 public class smposk : MonoBehaviour
 {
     public bool RighChouse;
-    private bool Opend;
+    private bool Opened;
 
     private SpriteRenderer Render;
     public Sprite jbnSprit;
@@ -35,7 +35,7 @@ public class smposk : MonoBehaviour
     void Update()
     {
         
-        if(Opend && !pauseManger.Paused)
+        if(Opened && !pauseManger.Paused)
         {
            
             
@@ -62,7 +62,7 @@ public class smposk : MonoBehaviour
     void OnMouseDown()
     {
         // Each item opens once, and never after the round is over or while paused.
-        if (!Opend && !SmposkManger.PlayOver &&!pauseManger.Paused)
+        if (!Opened && !SmposkManger.PlayOver &&!pauseManger.Paused)
         {
             
             // In LhmaGame the right pick shows LhmaSprit and a wrong one shows jbnSprit; otherwise
@@ -100,7 +100,7 @@ public class smposk : MonoBehaviour
                 }
             }
             EventManager.Instance.PostEvent("Fx/Pit", EventAction.PlaySound);
-            Opend = true;
+            Opened = true;
         }
     }
 }
